@@ -10,8 +10,8 @@ namespace exam1
         {
             Console.WriteLine("\tВывод инфо о носителях информации на компьютере\n");
             Thread.Sleep(1000);
-            // The menu repeats until option 3 exits the process; any other input falls through the
-            // switch and shows the menu again.
+            // The menu repeats until option 3 or the end of input exits the process; any other input
+            // falls through the switch and shows the menu again.
             while (true)
             {
                 Console.WriteLine("\tВыберите действие\n\n1 - Вывод всех носитилей\n\r2 - Вывод диска по имени\n\r3 - Выход");
@@ -66,6 +66,7 @@ namespace exam1
                             }
                         }
                         break;
+                    case null:
                     case "3":
                         Environment.Exit(0);
                         break;

@@ -26,7 +26,7 @@ namespace exam1.Tests
             process.StandardInput.Close();
             bool exited = process.WaitForExit(10000);
             if (!exited) process.Kill(true);
-            Assert.True(exited, "the program did not exit on 3");
+            Assert.True(exited, "the program did not exit");
             Assert.Equal(0, process.ExitCode);
             return Regex.Replace(output.Result, @"(Общий размер|Свободное место) \d+", "$1 N");
         }
@@ -67,6 +67,8 @@ namespace exam1.Tests
             string output = Run("4\nabc\n3\n");
             Assert.Equal(3, Count(output, "Выберите действие"));
             Assert.DoesNotContain("Название носителя", output);
+            // The end of input exits too, instead of showing the menu forever.
+            Assert.Equal(2, Count(Run("4\n"), "Выберите действие"));
         }
     }
 }
