@@ -39,7 +39,7 @@ namespace exam1
                                 Console.WriteLine($"Общий размер {drive.TotalSize}");
                                 Console.WriteLine($"Свободное место {drive.TotalFreeSpace}");
                             }
-                            Console.WriteLine($"_______________________");
+                            Console.WriteLine("_______________________");
                         }
                         break;
                     case "2":
